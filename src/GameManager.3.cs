@@ -109,7 +109,7 @@ public partial class GameManager : MonoBehaviour {
         foreach (Transform child in destructionMethodsWorldHolder.transform) {
             child.gameObject.SetActive(false);
         }
-        TutorialManager.instance.renvivoWorld.SetActive(true);
+        TutorialManager.instance.anniWorld.SetActive(true);
 
         foreach (GameObject obj in menuOnlyWorldItems) {
             obj.SetActive(true);
@@ -398,7 +398,7 @@ public partial class GameManager : MonoBehaviour {
         foreach (Transform child in destructionMethodsWorldHolder.transform) {
             child.gameObject.SetActive(false);
         }
-        TutorialManager.instance.renvivoWorld.SetActive(true);
+        TutorialManager.instance.anniWorld.SetActive(true);
 
         foreach (GameObject obj in menuOnlyWorldItems) {
             obj.SetActive(true);

@@ -133,7 +133,7 @@ public class GuideManager : MonoBehaviour {
         }
         Debug.Log(GameManager.instance.RequestCameraPerfection(GameManager.selectedCamera - 1));
         // Если камера плохая и это первый раз
-        if(GameManager.instance.RequestCameraPerfection(GameManager.selectedCamera) <= 0.33f &&
+        if(GameManager.instance.RequestCameraPerfection(GameManager.selectedCamera - 1) <= 0.33f &&
             PlayerPrefs.GetInt(endGameCameraSaveString) != 1) {
             guideDirection = "Camera";
         }
