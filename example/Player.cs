@@ -125,6 +125,10 @@ public static class Player
             {
                 return property != null ? property.GetValue(owner) : field.GetValue(owner);
             }
+            if (owner is Component component && component.GetType().Name == name)
+            {
+                return component;
+            }
         }
         throw new ArgumentException("no " + name + " on " + target);
     }
@@ -137,10 +141,17 @@ public static class Player
                 return "null";
             case Text text:
                 return text.text;
+            case Image image:
+                return image.color + " size " + image.rectTransform.sizeDelta;
             case GameObject obj:
                 return obj.activeSelf ? "active" : "inactive";
             case Animator animator:
-                return string.Join(" ", animator.Integers.Select(p => p.Key + "=" + p.Value)) + " triggers: " + string.Join(",", animator.Triggers.Skip(Math.Max(0, animator.Triggers.Count - 5)));
+                string triggers = animator.Triggers.Count == 0 ? "" : " triggers " + string.Join(",", animator.Triggers.Skip(Math.Max(0, animator.Triggers.Count - 5)));
+                return string.Join(" ", animator.Integers.Select(p => p.Key + "=" + p.Value)) + triggers;
+            case Slider slider:
+                return Format(slider.normalizedValue);
+            case ScrollRect scrollRect:
+                return Format(scrollRect.verticalNormalizedPosition);
             case AudioSource source:
                 return source.isPlaying ? "playing " + source.clip?.name : "stopped";
             case ICollection list:
