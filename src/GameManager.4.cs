@@ -539,7 +539,11 @@ public partial class GameManager : MonoBehaviour
         {
             obj.SetActive(false);
         }
-        largeTableAnimator.gameObject.SetActive(false);
+        //The large table stays through the tutorial's video, as closing only brings it back after the tutorial
+        if (tutorialCompleted)
+        {
+            largeTableAnimator.gameObject.SetActive(false);
+        }
         TutorialManager.instance.anniWorld.SetActive(false);
         destructionMethodsWorldHolder.transform.GetChild(currentDestructionMethod - 1).gameObject.SetActive(true);
         currentToolCollider = toolColliders[currentDestructionMethod - 1];

@@ -6,17 +6,6 @@ using Xunit;
 // One test a job, played from the start as a player would.
 public class JobTests
 {
-    public static void StartVideo(int method)
-    {
-        Play.Taps("call GameManager OfferItems Normal", "wait 1", "call GameManager PickItemSlot 1", "call GameManager PickMethodSlot " + method);
-    }
-
-    public static void CutVideo()
-    {
-        StartVideo(1);
-        Play.Taps("touch Items CuttingTool", "wait 6", "untouch Items CuttingTool", "wait 1.5");
-    }
-
     [Fact]
     public void FirstLaunchPlaysTheWholeTutorialThenShowsTheLogin()
     {
@@ -94,7 +83,7 @@ public class JobTests
     public void VideoWithEachMethodBreaksTheItem(int method, params string[] taps)
     {
         Play.Launch(Play.Veteran);
-        StartVideo(method);
+        Play.StartVideo(method);
         Assert.True(GameManager.gameOn);
         Play.Taps(taps);
 
@@ -135,7 +124,7 @@ public class JobTests
     public void PauseContinueAndBackToTheMenu()
     {
         Play.Launch(Play.Veteran);
-        StartVideo(2);
+        Play.StartVideo(2);
         Play.Taps("call GameManager PauseGame");
         Assert.False(GameManager.gameOn);
         Assert.Equal("active", Play.Shown("show GameManager pauseScreen"));
@@ -155,7 +144,7 @@ public class JobTests
     public void EndScreenTabsCommentsGuideAndClosingWithACollab()
     {
         Play.Launch(Play.Veteran.Append("int DaysTillCollab = 1").Append("int CommentStreak = 4").ToArray());
-        CutVideo();
+        Play.CutVideo();
         Assert.Equal("OVERVIEW", Play.Shown("show GameManager dailyReportHeaderText"));
         Assert.Equal("active", Play.Shown("show GuideManager endGameGuideHolder"));
         string[] headers = { "COMMENTS", "DETAILS", "ITEM", "COLLAB", "CHALLENGES" };
@@ -176,7 +165,7 @@ public class JobTests
         Assert.True(reward > 0);
         Assert.InRange(PlayerPrefs.GetInt("DaysTillCollab"), 3, 5);
 
-        CutVideo();
+        Play.CutVideo();
         Play.Taps("call GameManager CloseEndScreen true");
         Assert.Equal(money + reward + GameManager.instance.requestMoneyReward("Video", 0), PlayerPrefs.GetInt("Currency"));
         Assert.Equal(0, PlayerPrefs.GetInt("CollabReward"));
@@ -197,14 +186,9 @@ public class JobTests
         foreach (string sort in new[] { "Own", "Date", "Rarity", "Category", "Progress" })
         {
             Play.Taps("call GameManager SortCollection " + sort);
-            Assert.Equal('b', Play.Owned[Cards()[0]]);
+            Assert.Equal('b', Play.Owned[Play.Cards()[0]]);
         }
         Assert.Equal("SORTED BY COMPLETION", Play.Shown("show GameManager collectionSortedByText"));
-    }
-
-    public static int[] Cards()
-    {
-        return GameManager.instance.collectionElementHolder.transform.Cast<Transform>().Select(c => c.GetComponent<CollectionElementScript>().universalIndex).ToArray();
     }
 
     [Fact]
@@ -218,7 +202,7 @@ public class JobTests
         Assert.Equal("inactive", Play.Shown("show GooglePlayCrap loginScreen"));
         Assert.Equal(150, PlayerPrefs.GetInt("SpecialCurrency"));
 
-        CutVideo();
+        Play.CutVideo();
         Assert.Contains("CgkI-vywt8AQEAIQCw steps 0 progress 100", Play.Taps("call GooglePlayCrap ToAchievement"));
         Assert.Equal(GameManager.subscribers, PlayGamesPlatform.Instance.Leaderboards["CgkI-vywt8AQEAIQAQ"]);
         Assert.Contains("leaderboards:", Play.Taps("call GooglePlayCrap ToLeaderboard"));
@@ -268,7 +252,7 @@ public class JobTests
     public void LifetimeStatsAndNumberFormatting()
     {
         Play.Launch(Play.Veteran);
-        CutVideo();
+        Play.CutVideo();
         Assert.Equal("1", Play.Taps("call DataManager RequestFloatFromSaves baaaa").Split('\n')[1].Trim());
         Assert.Equal("254.3K", Play.Taps("call DataManager grandsAndMillions 254300").Split('\n')[1].Trim());
         Assert.Equal("2.50M", DataManager.grandsAndMillions(2500000));

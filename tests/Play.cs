@@ -63,8 +63,21 @@ public static class Play
         return Taps(line).Split('\n')[1].Trim();
     }
 
-    public static GameObject Find(string name)
+    public static void StartVideo(int method)
     {
-        return EngineHost.Find(name);
+        Taps("call GameManager OfferItems Normal", "wait 1", "call GameManager PickItemSlot 1", "call GameManager PickMethodSlot " + method);
     }
+
+    public static void CutVideo()
+    {
+        StartVideo(1);
+        Taps("touch Items CuttingTool", "wait 6", "untouch Items CuttingTool", "wait 1.5");
+    }
+
+    // The collection's cards in their order, as entries of allItems
+    public static int[] Cards()
+    {
+        return GameManager.instance.collectionElementHolder.transform.Cast<Transform>().Select(c => c.GetComponent<CollectionElementScript>().universalIndex).ToArray();
+    }
+
 }

@@ -41,18 +41,18 @@ public class RuleTests
     {
         Play.Launch(Play.Veteran.Append(Prefs("DestroyedSave", With(Play.Nothing, 3))).Append(Prefs("Method1save", With(Play.Nothing, 3))).ToArray());
         Play.Taps("call GameManager SortCollection Rarity");
-        int[] cards = JobTests.Cards();
+        int[] cards = Play.Cards();
         Assert.Equal(new[] { 9, 24 }, cards.Take(2));
         Assert.Equal(new[] { 91, 92, 94, 95, 97, 98 }, cards.Skip(94).OrderBy(c => c));
 
         Play.Taps("call GameManager SortCollection Date");
-        Assert.Equal(Enumerable.Range(0, 100), JobTests.Cards());
+        Assert.Equal(Enumerable.Range(0, 100), Play.Cards());
         Play.Taps("call GameManager SortCollection Category");
-        Assert.Equal(6, JobTests.Cards()[0]);
+        Assert.Equal(6, Play.Cards()[0]);
         Play.Taps("call GameManager SortCollection Progress");
-        Assert.Equal(3, JobTests.Cards()[0]);
+        Assert.Equal(3, Play.Cards()[0]);
         Play.Taps("call GameManager SortCollection Own");
-        Assert.All(JobTests.Cards().Take(34), card => Assert.Equal('b', Play.Owned[card]));
+        Assert.All(Play.Cards().Take(34), card => Assert.Equal('b', Play.Owned[card]));
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class RuleTests
     public void EndGameRecordsTheVideoAndPaysForIt()
     {
         Play.Launch(Play.Veteran.Concat(new[] { "int Slot1item = 3", "int SavedTrend = 0", "int SelectedCamera = 2", "int SelectedLight = 3", "int DaysTillCollab = 4" }).ToArray());
-        JobTests.CutVideo();
+        Play.CutVideo();
         //Item 3: rarity 3, trending, never destroyed, camera 0.6 and light 0.9
         Assert.Equal(60000 + 3020 * 2.5 * 2.5 * 2 * 1.5, GameManager.subscribers);
         Assert.Equal(GameManager.subscribers, PlayerPrefs.GetInt("Subscribers"));
@@ -108,7 +108,7 @@ public class RuleTests
     public void RightRatingsRaiseTheStreakAndWrongOnesEndIt()
     {
         Play.Launch(Play.Veteran.Append("int CommentStreak = 2").ToArray());
-        JobTests.CutVideo();
+        Play.CutVideo();
         bool positive = CommentManager.instance.comment1Text.text.StartsWith("BEST") || CommentManager.instance.comment1Text.text.StartsWith("MORE");
         int subscribers = GameManager.subscribers;
         Play.Taps("call CommentManager RateComment" + (positive ? "Positive" : "Negative") + " 1");
@@ -148,6 +148,8 @@ public class RuleTests
 
         Play.Taps("call GameManager ReturnToMainmenuFromGame", "call GameManager ReturnToMainmenuFromGame");
         Assert.Equal("2", Play.Shown("show GameManager newThemeNotificationText"));
+        Assert.Equal("DROPPING UNLOCKED!", Play.Shown("show GameManager newUnlockText"));
+        Assert.Equal("inactive", Play.Shown("show GameManager workshopDroppingLockedCover"));
         Play.Taps("call GameManager OpenCollectionTab 5");
         Assert.Equal("inactive", Play.Shown("show GameManager newThemeNotificationHolder"));
         Assert.Equal("NEON", Play.Shown("show Theme2 text"));
@@ -198,7 +200,7 @@ public class RuleTests
     public void DroppingCrushesUntilTheBreakAndAGroundHitBreaksTheToolUnlessBoosted()
     {
         Play.Launch(Play.Veteran.Append("int Slot1item = 2").ToArray());
-        JobTests.StartVideo(3);
+        Play.StartVideo(3);
         Play.Taps("call GameManager PullDroppingLever", "touch Items DroppingTool", "wait 0.2", "untouch Items DroppingTool", "wait 1.2");
         //Item 2 has toughness 3: one hit is not enough
         Assert.True(GameManager.gameOn);
@@ -208,7 +210,7 @@ public class RuleTests
         Assert.False(GameManager.gameOn);
 
         Play.Taps("call GameManager CloseEndScreen true", "wait 1");
-        JobTests.StartVideo(3);
+        Play.StartVideo(3);
         Play.Taps("call GameManager UseBooster", "call GameManager PullDroppingLever", "collide DroppingTool Ground");
         Assert.Equal("active", Play.Shown("show GameManager pauseScreen"));
         Assert.True(GameManager.method3durability > 0);
@@ -241,7 +243,7 @@ public class RuleTests
     public void RepairsUseAFullRepairAfterTheTutorial()
     {
         Play.Launch(Play.Veteran.Append("float Method1durability = 20").ToArray());
-        JobTests.CutVideo();
+        Play.CutVideo();
         Play.Taps("call GameManager RepairUsedTool");
         Assert.Equal(100, PlayerPrefs.GetFloat("Method1durability"));
         Assert.Equal(0, PlayerPrefs.GetInt("FullRepairs"));
@@ -265,5 +267,17 @@ public class RuleTests
         Play.Taps("call GameManager OpenLootBox");
         Assert.StartsWith("+", Play.Shown("show GameManager packageOpeningRewardText"));
         Assert.True(PlayerPrefs.GetInt("Currency") >= 5);
+    }
+
+    [Fact]
+    public void RefusedSignInLeavesAutoLoginOffAndShowsTheLoginScreen()
+    {
+        Play.Launch(Play.Veteran);
+        GooglePlayGames.PlayGamesPlatform.RefuseSignIn = true;
+        Play.Taps("call GooglePlayCrap LogIn", "wait 0.6");
+        Assert.False(Social.localUser.authenticated);
+        Assert.Equal(0, PlayerPrefs.GetInt("AutoLogin"));
+        Assert.DoesNotContain("[Play Games]", Play.Taps("call GooglePlayCrap ToLeaderboard"));
+        Assert.Equal("active", Play.Shown("show GooglePlayCrap loginScreen"));
     }
 }
