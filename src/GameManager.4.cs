@@ -641,6 +641,10 @@ public partial class GameManager : MonoBehaviour
     //The workshop's fix page: a full repair restores the tool used last
     public void RepairUsedTool()
     {
+        if (currentDestructionMethod == 0)
+        {
+            return;
+        }
         //The tutorial's repair is free
         if (tutorialCompleted)
         {
