@@ -377,7 +377,6 @@ public partial class GameManager : MonoBehaviour
 
         packageOpeningItemImage.sprite = drawnItem.GetComponent<ItemScript>().itemImageSpriteUI;
         FixImageSize(packageOpeningItemImage, 300, 170);
-        packageOpeningItemImage.color = rarityColorsList[rarity - 1];
         if (PlayerPrefs.GetString("AvailabilitySave")[itemIndex] == 'a')
         {
             WriteSaveString(false, "b", itemIndex, "AvailabilitySave", allItemsWorldHolder);
