@@ -67,9 +67,7 @@ public class CommentManager : MonoBehaviour
         if (positive == commentIsPositive[comment - 1])
         {
             streak += 1;
-            GameManager.subscribers += streak;
-            PlayerPrefs.SetInt("Subscribers", GameManager.subscribers);
-            GameManager.instance.subscribersText.text = DataManager.grandsAndMillions(GameManager.subscribers);
+            GameManager.instance.ModifySubscribers(streak);
             if (streak > PlayerPrefs.GetInt(DataManager.HighestCommentStreak))
             {
                 PlayerPrefs.SetInt(DataManager.HighestCommentStreak, streak);

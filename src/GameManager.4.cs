@@ -236,6 +236,14 @@ public partial class GameManager : MonoBehaviour
         lootBoxesText.text = ModifySavedCount("LootBoxes", amount);
     }
 
+    //Subscribers live in a static field too, read all over the game
+    public void ModifySubscribers(int amount)
+    {
+        subscribers += amount;
+        PlayerPrefs.SetInt("Subscribers", subscribers);
+        subscribersText.text = DataManager.grandsAndMillions(subscribers);
+    }
+
     string ModifySavedCount(string key, int amount)
     {
         DataManager.instance.AddDataToPlayerPref(amount, key);
@@ -688,9 +696,7 @@ public partial class GameManager : MonoBehaviour
         {
             newSubscribers *= 1.5f;
         }
-        subscribers += (int)newSubscribers;
-        PlayerPrefs.SetInt("Subscribers", subscribers);
-        subscribersText.text = DataManager.grandsAndMillions(subscribers);
+        ModifySubscribers((int)newSubscribers);
         int money = requestMoneyReward("Video", 0);
         ModifyCurrency(money);
         dailyReportSubscribersText.text = "+" + (int)newSubscribers;
