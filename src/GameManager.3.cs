@@ -135,7 +135,7 @@ public partial class GameManager : MonoBehaviour {
     /// </summary>
     public void OpenChallengeTabFromCollab() {
         dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
-        dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 105);
+        dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 105);
 
         dailyReportTabButtonImage5.color = unselectedButton;
         dailyReportTabButtonImage6.color = selectedButton;
@@ -160,7 +160,7 @@ public partial class GameManager : MonoBehaviour {
             dailyReportTabButtonImage3.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage3.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage4.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage4.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
-            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
+            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 95);
 
             dailyReportTabButtonImage1.color = selectedButton;
             dailyReportTabButtonImage2.color = unselectedButton;
@@ -188,7 +188,7 @@ public partial class GameManager : MonoBehaviour {
             dailyReportTabButtonImage3.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage3.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage4.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage4.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
-            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
+            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 95);
 
             dailyReportTabButtonImage1.color = unselectedButton;
             dailyReportTabButtonImage2.color = selectedButton;
@@ -216,7 +216,7 @@ public partial class GameManager : MonoBehaviour {
             dailyReportTabButtonImage3.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage3.rectTransform.sizeDelta.x, 105);
             dailyReportTabButtonImage4.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage4.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
-            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
+            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 95);
 
             dailyReportTabButtonImage1.color = unselectedButton;
             dailyReportTabButtonImage2.color = unselectedButton;
@@ -243,7 +243,7 @@ public partial class GameManager : MonoBehaviour {
             dailyReportTabButtonImage3.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage3.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage4.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage4.rectTransform.sizeDelta.x, 105);
             dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
-            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
+            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 95);
 
             dailyReportTabButtonImage1.color = unselectedButton;
             dailyReportTabButtonImage2.color = unselectedButton;
@@ -270,7 +270,7 @@ public partial class GameManager : MonoBehaviour {
             dailyReportTabButtonImage3.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage3.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage4.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage4.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 105);
-            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
+            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 95);
 
             dailyReportTabButtonImage1.color = unselectedButton;
             dailyReportTabButtonImage2.color = unselectedButton;
@@ -306,7 +306,7 @@ public partial class GameManager : MonoBehaviour {
             dailyReportTabButtonImage3.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage3.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage4.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage4.rectTransform.sizeDelta.x, 95);
             dailyReportTabButtonImage5.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 95);
-            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage5.rectTransform.sizeDelta.x, 105);
+            dailyReportTabButtonImage6.rectTransform.sizeDelta = new Vector2(dailyReportTabButtonImage6.rectTransform.sizeDelta.x, 105);
 
             dailyReportTabButtonImage1.color = unselectedButton;
             dailyReportTabButtonImage2.color = unselectedButton;

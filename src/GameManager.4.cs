@@ -57,6 +57,7 @@ public partial class GameManager : MonoBehaviour
     public GameObject collectionTabButton1symbol, collectionTabButton2symbol, collectionTabButton3symbol, collectionTabButton4symbol;
     public Image collectionTabButtonImage1, collectionTabButtonImage2, collectionTabButtonImage3, collectionTabButtonImage4, collectionTabButtonImage5;
     public Text collectionHeaderText, collectionSortedByText, collectionItemAmountText, collectionCheckmarksText;
+    string[] headerTextsBeforeThemes;
     public Color collectionHiddenBorderColor, collectionHiddenColor, collectionCommonBorderColor, collectionCommonColor;
     public Color collectionUncommonBorderColor, collectionUncommonColor, collectionRareBorderColor, collectionRareColor;
     public Color collectionEpicBorderColor, collectionEpicColor, collectionLegendaryBorderColor, collectionLegendaryColor;

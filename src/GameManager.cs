@@ -26,6 +26,18 @@ public partial class GameManager : MonoBehaviour
         collectionTabButton3symbol.SetActive(true);
         collectionTabButton4symbol.SetActive(true);
 
+        //The themes tab keeps the item tabs' header texts, and the next item tab brings them back
+        if (tab == 5 && headerTextsBeforeThemes == null)
+        {
+            headerTextsBeforeThemes = new[] { collectionHeaderText.text, collectionSortedByText.text };
+        }
+        if (tab >= 1 && tab <= 4 && headerTextsBeforeThemes != null)
+        {
+            collectionHeaderText.text = headerTextsBeforeThemes[0];
+            collectionSortedByText.text = headerTextsBeforeThemes[1];
+            headerTextsBeforeThemes = null;
+        }
+
         //Axes
         if (tab == 1)
         {
@@ -47,7 +59,7 @@ public partial class GameManager : MonoBehaviour
             collectionTabButtonImage5.color = unselectedButton;
 
             // Tabs 1 to 4 share the items panel and differ only in the highlight and the number
-            // passed here. Their header texts stay as the last sort or the Themes tab left them.
+            // passed here. Their header texts are the last sort's.
             SliderManager.instance.EnableCollectionSliders(1);
 
         }
@@ -145,8 +157,7 @@ public partial class GameManager : MonoBehaviour
 
             //Change Texts
             collectionHeaderText.text = "THEMES";
-            // Themes has no sort, so the sorted-by line is blanked. Switching back to an item tab
-            // does not restore it until a sort runs.
+            // Themes has no sort, so the sorted-by line is blanked until an item tab opens.
             collectionSortedByText.text = String.Empty;
 
             //Fix the names of themes
@@ -469,9 +480,9 @@ public partial class GameManager : MonoBehaviour
 
                 int childsItem = child.GetComponent<CollectionElementScript>().universalIndex;
 
-                // Keys here are only 1 for owned and 0 for not owned, with no offset, so cards
-                // within each group come out in reverse of their current order. This branch leaves
-                // the header texts as they are.
+                // Keys here are 1 for owned and 0 for not owned, less the index offset that keeps
+                // lower indexes first within each group. This branch leaves the header texts as
+                // they are.
                 if (ownedChecker[childsItem].ToString() == "a")
                 {
                     sortingNumber = 0;
@@ -480,6 +491,7 @@ public partial class GameManager : MonoBehaviour
                 {
                     sortingNumber = 1;
                 }
+                sortingNumber -= ((childsItem + 1) / 10000f);
 
                 child.gameObject.name = sortingNumber.ToString();
             }
@@ -735,7 +747,8 @@ public partial class GameManager : MonoBehaviour
             // carry, either from the last sort or from SpawnCollection.
             float.TryParse(child.gameObject.name.ToString(), out holdToInvert);
             // Flipping the key turns the largest key into the smallest, so the ascending Sort puts
-            // it first. Keys 1 (owned) and 0 (not owned) become 0 and 1, and owned cards lead.
+            // it first. Own keys near 1 (owned) and near 0 (not owned) become near 0 and 1, and owned
+            // cards lead.
             holdToInvert = 1 - holdToInvert;
 
             AllSortingNumbers.Add(holdToInvert);

@@ -271,10 +271,10 @@ public class GooglePlayCrap : MonoBehaviour
     {
         ConnectToGoogleServices(true);
         // The screen is closed now and closed again from the auth callback; both paths run the
-        // same close coroutine.
+        // same close coroutine. Pressing login is a choice, so this close records no AutoLogin 0.
         if (loginScreen.activeInHierarchy)
         {
-            CloseLoginScreen();
+            StartCoroutine(CloseLoginScreenOrder());
         }
 
     }

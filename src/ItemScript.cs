@@ -275,7 +275,10 @@ public class ItemScript : MonoBehaviour
             if (colliderCircle != null)
             {
                 colliderCircle.enabled = true;
-                colliderBox.enabled = false;
+                if (colliderBox != null)
+                {
+                    colliderBox.enabled = false;
+                }
                 colliderAny = colliderAny.GetComponent<CircleCollider2D>();
             }
 
@@ -294,7 +297,10 @@ public class ItemScript : MonoBehaviour
             }
             if (colliderCircle != null)
             {
-                colliderBox.enabled = false;
+                if (colliderBox != null)
+                {
+                    colliderBox.enabled = false;
+                }
                 colliderCircle.enabled = true;
                 colliderAny = colliderAny.GetComponent<CircleCollider2D>();
             }
@@ -319,7 +325,10 @@ public class ItemScript : MonoBehaviour
             }
             if (colliderCircle != null)
             {
-                colliderBox.enabled = false;
+                if (colliderBox != null)
+                {
+                    colliderBox.enabled = false;
+                }
                 colliderCircle.enabled = true;
                 colliderAny = colliderAny.GetComponent<CircleCollider2D>();
             }
@@ -351,7 +360,10 @@ public class ItemScript : MonoBehaviour
             }
             if (colliderCircle != null)
             {
-                colliderBox.enabled = false;
+                if (colliderBox != null)
+                {
+                    colliderBox.enabled = false;
+                }
                 colliderCircle.enabled = true;
                 colliderAny = colliderAny.GetComponent<CircleCollider2D>();
             }
@@ -365,7 +377,10 @@ public class ItemScript : MonoBehaviour
                 // The order here is the reverse of the other methods. When both colliders exist,
                 // dropping ends with the box enabled, while methods 1, 2, 4 and 5 end with the
                 // circle.
-                colliderBox.enabled = false;
+                if (colliderBox != null)
+                {
+                    colliderBox.enabled = false;
+                }
                 colliderCircle.enabled = true;
                 colliderAny = colliderAny.GetComponent<CircleCollider2D>();
             }

@@ -91,6 +91,15 @@ public class JobTests
         Assert.False(GameManager.gameOn);
         Assert.Equal('b', PlayerPrefs.GetString("Method" + method + "save")[item]);
         Assert.True(GameManager.subscribers > 60000);
+
+        //An item with only a circle collider starts its video too
+        ItemScript circled = GameManager.instance.allItems[(item + 3) % 99].GetComponent<ItemScript>();
+        circled.colliderAny = circled.colliderTestingObject.AddComponent<CircleCollider2D>();
+        Play.Taps("call GameManager CloseEndScreen true", "wait 1");
+        PlayerPrefs.SetInt("Slot1item", (item + 3) % 99);
+        Play.StartVideo(method);
+        Assert.True(GameManager.gameOn);
+        Assert.True(circled.colliderCircle.enabled);
     }
 
     [Fact]

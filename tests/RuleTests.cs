@@ -279,5 +279,27 @@ public class RuleTests
         Assert.Equal(0, PlayerPrefs.GetInt("AutoLogin"));
         Assert.DoesNotContain("[Play Games]", Play.Taps("call GooglePlayCrap ToLeaderboard"));
         Assert.Equal("active", Play.Shown("show GooglePlayCrap loginScreen"));
+
+        //A sign-in that answers after the login screen has closed still turns auto-login on
+        Play.Launch(Play.Veteran);
+        LateSignIn late = new LateSignIn();
+        Social.Active = late;
+        Play.Taps("call GooglePlayCrap ToAchievement", "call GooglePlayCrap LogIn", "wait 0.6");
+        Assert.Equal("inactive", Play.Shown("show GooglePlayCrap loginScreen"));
+        late.answer(true);
+        Assert.Equal(1, PlayerPrefs.GetInt("AutoLogin"));
+    }
+
+    // Sign-in that answers later, as a device's does.
+    sealed class LateSignIn : UnityEngine.SocialPlatforms.ISocialPlatform, UnityEngine.SocialPlatforms.ILocalUser
+    {
+        public System.Action<bool> answer;
+        public bool authenticated { get; set; }
+        public UnityEngine.SocialPlatforms.ILocalUser localUser => this;
+        public void Authenticate(System.Action<bool> callback) => answer = callback;
+        public void ReportScore(long score, string board, System.Action<bool> callback) { }
+        public void ReportProgress(string achievementID, double progress, System.Action<bool> callback) { }
+        public void ShowAchievementsUI() { }
+        public void ShowLeaderboardUI() { }
     }
 }
