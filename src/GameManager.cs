@@ -555,9 +555,8 @@ public partial class GameManager : MonoBehaviour
                     if (allItems[childsItem].GetComponent<ItemScript>().itemCategory == 7)
                     {
                         // An unowned Misc card drops to -100, below every other unowned card near
-                        // 0. It loses its index offset, so these cards tie and end up in reverse
-                        // of their order before the sort.
-                        sortingNumber = -100;
+                        // 0, and keeps its index offset so these cards stay in index order.
+                        sortingNumber = -100 - ((childsItem + 1) / 10000f);
                     }
                 }
 
@@ -633,9 +632,8 @@ public partial class GameManager : MonoBehaviour
                 {
                     if (allItems[childsItem].GetComponent<ItemScript>().itemCategory == 7)//Misc
                     {
-                        // As in the rarity sort, unowned Misc cards go last and tie with each
-                        // other.
-                        sortingNumber = -100;
+                        // As in the rarity sort, unowned Misc cards go last in index order.
+                        sortingNumber = -100 - ((childsItem + 1) / 10000f);
                     }
                 }
 
@@ -722,9 +720,8 @@ public partial class GameManager : MonoBehaviour
                 {
                     if (allItems[childsItem].GetComponent<ItemScript>().itemCategory == 7)
                     {
-                        // As in the rarity sort, unowned Misc cards go last and tie with each
-                        // other.
-                        sortingNumber = -100;
+                        // As in the rarity sort, unowned Misc cards go last in index order.
+                        sortingNumber = -100 - ((childsItem + 1) / 10000f);
                     }
                 }
 

@@ -43,7 +43,7 @@ public class RuleTests
         Play.Taps("call GameManager SortCollection Rarity");
         int[] cards = Play.Cards();
         Assert.Equal(new[] { 9, 24 }, cards.Take(2));
-        Assert.Equal(new[] { 91, 92, 94, 95, 97, 98 }, cards.Skip(94).OrderBy(c => c));
+        Assert.Equal(new[] { 91, 92, 94, 95, 97, 98 }, cards.Skip(94));
 
         Play.Taps("call GameManager SortCollection Date");
         Assert.Equal(Enumerable.Range(0, 100), Play.Cards());
