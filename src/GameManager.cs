@@ -554,9 +554,9 @@ public partial class GameManager : MonoBehaviour
                 {
                     if (allItems[childsItem].GetComponent<ItemScript>().itemCategory == 7)
                     {
-                        // An unowned Misc card drops to -100, below every other unowned card near
+                        // An unowned Misc card drops by 100, below every other unowned card near
                         // 0, and keeps its index offset so these cards stay in index order.
-                        sortingNumber = -100 - ((childsItem + 1) / 10000f);
+                        sortingNumber -= 100;
                     }
                 }
 
@@ -633,7 +633,7 @@ public partial class GameManager : MonoBehaviour
                     if (allItems[childsItem].GetComponent<ItemScript>().itemCategory == 7)//Misc
                     {
                         // As in the rarity sort, unowned Misc cards go last in index order.
-                        sortingNumber = -100 - ((childsItem + 1) / 10000f);
+                        sortingNumber -= 100;
                     }
                 }
 
@@ -721,7 +721,7 @@ public partial class GameManager : MonoBehaviour
                     if (allItems[childsItem].GetComponent<ItemScript>().itemCategory == 7)
                     {
                         // As in the rarity sort, unowned Misc cards go last in index order.
-                        sortingNumber = -100 - ((childsItem + 1) / 10000f);
+                        sortingNumber -= 100;
                     }
                 }
 
