@@ -350,34 +350,34 @@ public class DataManager : MonoBehaviour
 
         // Converting to float lets the division keep a fractional part; very large ints lose
         // precision.
-        float bigSNumb = entryInteger;
+        float number = entryInteger;
         string newString;
 
-        if(bigSNumb < 100000)
+        if(number < 100000)
         {
            // Uses the current culture, so the decimal separator can differ by locale.
-           newString = bigSNumb.ToString();
-        } else if (bigSNumb < 1000000)
+           newString = number.ToString();
+        } else if (number < 1000000)
         {
-            newString = ((bigSNumb / 1000).ToString("F1")) + "K";
+            newString = ((number / 1000).ToString("F1")) + "K";
         } else
         {
-            newString = ((bigSNumb / 1000000).ToString("F")) + "M";
+            newString = ((number / 1000000).ToString("F")) + "M";
         }
 
         // These exact values override the general format, so 1000000 shows "1M" instead of "1.00M"
         // and 100000 shows "100K" instead of "100.0K".
-        if (bigSNumb == 10000000)
+        if (number == 10000000)
         {
             newString = "10M";
         }
 
-        if (bigSNumb == 1000000)
+        if (number == 1000000)
         {
             newString = "1M";
         }
 
-        if (bigSNumb == 100000)
+        if (number == 100000)
         {
             newString = "100K";
         }

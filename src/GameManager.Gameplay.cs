@@ -17,7 +17,7 @@ public partial class GameManager : MonoBehaviour
     public static int selectedCamera, selectedLight;
     public static bool pickedUpDiamondThisGame, pickedUpBoxThisGame, pickedUpRepairThisGame, pickedUpBoostThisGame;
     public static bool usedIntroThisGame, usedReactionThisGame, usedDemonetisationThisGame, usedBombThisGame;
-    public static bool gotOfferedIntroThisGameWtf, gotOfferedReactionThisGame;
+    public static bool gotOfferedIntroThisGame, gotOfferedReactionThisGame;
 
     //Prices of the app store's products; only the app store sets them
     public static float priceFloat4thItemSlot, priceFloat5thItemSlot, priceFloat3thMethodSlot, priceFloat4thMethodSlot, priceFloat5thMethodSlot;
@@ -537,7 +537,7 @@ public partial class GameManager : MonoBehaviour
     {
         pickedUpDiamondThisGame = pickedUpBoxThisGame = pickedUpRepairThisGame = pickedUpBoostThisGame = false;
         usedIntroThisGame = usedReactionThisGame = usedDemonetisationThisGame = usedBombThisGame = false;
-        gotOfferedIntroThisGameWtf = gotOfferedReactionThisGame = false;
+        gotOfferedIntroThisGame = gotOfferedReactionThisGame = false;
         cuttingInProgressBool = slicingInProgress = shreddingButtonHeld = midBonusSpawned = endBonusSpawned = false;
         cuttingInProgressFloat = timeWithOutDestroying = boltBoosterDuration = 0;
         shreddingPercentage = slicingPercentage = itemDurabilityGlobal = 1;

@@ -44,33 +44,33 @@ public partial class GameManager : MonoBehaviour {
 		string saveMethod4String = PlayerPrefs.GetString ("Method4save");
 		string saveMethod5String = PlayerPrefs.GetString ("Method5save");
 
-		foreach (GameObject itema in normalItems) {
-			if (saveAvailabilityString[allItems.IndexOf(itema)].ToString () == "b") {
+		foreach (GameObject item in normalItems) {
+			if (saveAvailabilityString[allItems.IndexOf(item)].ToString () == "b") {
 				if (type == "Normal") {
-					availableItems.Add (itema);
+					availableItems.Add (item);
 
 				}
 
 				if (type == "Super") {
 				
 					bool canSell = false;
-					if (saveMethod1String [allItems.IndexOf (itema)] == 'a') {
+					if (saveMethod1String [allItems.IndexOf (item)] == 'a') {
 						canSell = true;
 					}
-					if (saveMethod2String [allItems.IndexOf (itema)] == 'a') {
+					if (saveMethod2String [allItems.IndexOf (item)] == 'a') {
 						canSell = true;
 					}
-					if (subscribers >= method3requiremenet && saveMethod3String [allItems.IndexOf (itema)] == 'a') {
+					if (subscribers >= method3requiremenet && saveMethod3String [allItems.IndexOf (item)] == 'a') {
 						canSell = true;
 					}
-					if (subscribers >= method4requiremenet && saveMethod4String [allItems.IndexOf (itema)] == 'a') {
+					if (subscribers >= method4requiremenet && saveMethod4String [allItems.IndexOf (item)] == 'a') {
 						canSell = true;
 					}
-					if (subscribers >= method5requiremenet && saveMethod5String [allItems.IndexOf (itema)] == 'a') {
+					if (subscribers >= method5requiremenet && saveMethod5String [allItems.IndexOf (item)] == 'a') {
 						canSell = true;
 					}
 					if (canSell) {
-						availableItems.Add (itema);
+						availableItems.Add (item);
 
 					}
 				}
@@ -78,9 +78,9 @@ public partial class GameManager : MonoBehaviour {
 		}
 
 		if (availableItems.Count == 0) {
-			foreach (GameObject aitem in normalItems) {
-				if (saveAvailabilityString [allItems.IndexOf (aitem)].ToString () == "b") {
-					availableItems.Add (aitem);
+			foreach (GameObject item in normalItems) {
+				if (saveAvailabilityString [allItems.IndexOf (item)].ToString () == "b") {
+					availableItems.Add (item);
 				}
 
 

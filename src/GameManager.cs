@@ -171,20 +171,20 @@ public partial class GameManager : MonoBehaviour
     //Spawns the collection
     public void SpawnCollection()
     {
-        int variable1 = 0;
+        int spawnedCopies = 0;
         // This is read before any copy exists, so the cap scales with the template children only.
         int amountOfItems = collectionElementHolder.transform.childCount;
 
         foreach (Transform child in collectionElementHolder.transform)
         {
             //Count for error protection
-            variable1 += 1;
+            spawnedCopies += 1;
 
             //Spawn a child
             GameObject obj = Instantiate(child.gameObject, collectionElementHolder.transform);
 
             //Error protection
-            if (variable1 > amountOfItems * 98)
+            if (spawnedCopies > amountOfItems * 98)
             {
                 break;
             }

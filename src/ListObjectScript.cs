@@ -11,15 +11,15 @@ public class ListObjectScript : MonoBehaviour {
 
     float    middleOfScreen;
     float    distanceLimit;
-    int      siblingIndexi;
+    int      siblingIndex;
 
     void Awake()
     {
-        siblingIndexi = this.gameObject.transform.GetSiblingIndex();
+        siblingIndex = this.gameObject.transform.GetSiblingIndex();
         playAnim = false;
         // Only the first sibling starts armed; the others arm once they have been outside the
         // middle band.
-        if(siblingIndexi == 0) playAnim = true;
+        if(siblingIndex == 0) playAnim = true;
         // Integer division: a height of 1081 gives 540, so the trigger band is 67.5 either side of
         // that value.
         middleOfScreen = Screen.height / 2;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class PiggyBankScript : MonoBehaviour {
-	private bool lollero;
+	private bool hasBroken;
 
 	public SpriteRenderer piggyBankSr;
 
@@ -12,11 +12,11 @@ public class PiggyBankScript : MonoBehaviour {
 
 	void OnCollisionEnter2D(Collision2D col)
 	{
-		if(col.gameObject.tag == "Table" && lollero == false)
+		if(col.gameObject.tag == "Table" && hasBroken == false)
 		{
 			// Set before anything else so later table contacts never pay out again or advance the
 			// tutorial twice.
-			lollero = true;
+			hasBroken = true;
 			piggyBankSr.enabled = false;
 			piggyBankShattered.SetActive(true);
 			// Freezing stops the hidden body from bouncing or sliding after the break.

@@ -336,7 +336,7 @@ public class SideBonusManager : MonoBehaviour
 			if(selectedBonus == "Intro")
 			{
 				// This flag is set when the bonus is offered, whether or not it is tapped.
-				GameManager.gotOfferedIntroThisGameWtf = true;
+				GameManager.gotOfferedIntroThisGame = true;
 
 				if(randomside == 0)
 				{

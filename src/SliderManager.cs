@@ -82,10 +82,10 @@ public class SliderManager : MonoBehaviour
 	public void ResetCollectionSlider()
 	{
 		collectionItemsSlider.normalizedValue = collectionItemsScrollRect.verticalNormalizedPosition;
-		StartCoroutine(Vittuu());
+		StartCoroutine(ResetCollectionSliderAfterFrame());
 	}
 
-	IEnumerator Vittuu()
+	IEnumerator ResetCollectionSliderAfterFrame()
 	{
 		yield return new WaitForEndOfFrame();
 		collectionItemsSlider.normalizedValue = collectionItemsScrollRect.verticalNormalizedPosition;

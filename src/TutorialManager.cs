@@ -138,11 +138,11 @@ currentTutorialPhaseInt = 0;
 
 	piggyBankDroppingBackgroundShadow.SetActive(true);
 
-	StartCoroutine(Lol());
+	StartCoroutine(HideWorkshopLockedCoversAfterFrame());
 
 }
 
-IEnumerator Lol(){
+IEnumerator HideWorkshopLockedCoversAfterFrame(){
 
 	// The covers are hidden at the end of the first frame. This overrides anything other scripts
 	// set on them earlier in that frame.
