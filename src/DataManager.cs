@@ -48,12 +48,11 @@ public class DataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads an int despite the name; a missing key returns 0.
+    /// Reads a saved int; a missing key returns 0.
     /// </summary>
-    public int RequestFloatFromSaves(string identifier)
+    public int RequestIntFromSaves(string identifier)
     {
-        int currentFloat = PlayerPrefs.GetInt(identifier);
-        return (currentFloat);
+        return PlayerPrefs.GetInt(identifier);
     }
 
     /// <summary>

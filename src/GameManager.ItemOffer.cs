@@ -167,11 +167,11 @@ public partial class GameManager : MonoBehaviour {
 		int slot4itemCategory = Slot4item.GetComponent<ItemScript> ().itemCategory;
 		int slot5itemCategory = Slot5item.GetComponent<ItemScript> ().itemCategory;
 
-		int slot1itemElement = Slot1item.GetComponent<ItemScript> ().itemRarity;
-		int slot2itemElement = Slot2item.GetComponent<ItemScript> ().itemRarity;
-		int slot3itemElement = Slot3item.GetComponent<ItemScript> ().itemRarity;
-		int slot4itemElement = Slot4item.GetComponent<ItemScript> ().itemRarity;
-		int slot5itemElement = Slot5item.GetComponent<ItemScript> ().itemRarity;
+		int slot1itemRarity = Slot1item.GetComponent<ItemScript> ().itemRarity;
+		int slot2itemRarity = Slot2item.GetComponent<ItemScript> ().itemRarity;
+		int slot3itemRarity = Slot3item.GetComponent<ItemScript> ().itemRarity;
+		int slot4itemRarity = Slot4item.GetComponent<ItemScript> ().itemRarity;
+		int slot5itemRarity = Slot5item.GetComponent<ItemScript> ().itemRarity;
 
 		itemSlot1itemImage.sprite = Slot1item.GetComponent<ItemScript> ().itemImageSpriteUI;
 		FixImageSize (itemSlot1itemImage, 300, 170);
@@ -180,8 +180,8 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			itemSlot1itemImage.color = destroyedItem;
 		}
-		itemSlot1rarityHaloImage.color = rarityColorsList [slot1itemElement];
-		itemSlot1rarityStarImage.color = rarityColorsList [slot1itemElement];
+		itemSlot1rarityHaloImage.color = rarityColorsList [slot1itemRarity];
+		itemSlot1rarityStarImage.color = rarityColorsList [slot1itemRarity];
 		itemSlot1categoryImage.color = itemCategoryColorsList [slot1itemCategory];
 		itemSlot1categoryTrendingImage.color = itemCategoryColorsList [slot1itemCategory];
 		if (randomTrend == slot1itemCategory) {
@@ -224,8 +224,8 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			itemSlot2itemImage.color = destroyedItem;
 		}
-		itemSlot2rarityHaloImage.color = rarityColorsList [slot2itemElement];
-		itemSlot2rarityStarImage.color = rarityColorsList [slot2itemElement];
+		itemSlot2rarityHaloImage.color = rarityColorsList [slot2itemRarity];
+		itemSlot2rarityStarImage.color = rarityColorsList [slot2itemRarity];
 		itemSlot2categoryImage.color = itemCategoryColorsList [slot2itemCategory];
 		itemSlot2categoryTrendingImage.color = itemCategoryColorsList [slot2itemCategory];
 		if (randomTrend == slot2itemCategory) {
@@ -269,8 +269,8 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			itemSlot3itemImage.color = destroyedItem;
 		}
-		itemSlot3rarityHaloImage.color = rarityColorsList [slot3itemElement];
-		itemSlot3rarityStarImage.color = rarityColorsList [slot3itemElement];
+		itemSlot3rarityHaloImage.color = rarityColorsList [slot3itemRarity];
+		itemSlot3rarityStarImage.color = rarityColorsList [slot3itemRarity];
 		itemSlot3categoryImage.color = itemCategoryColorsList [slot3itemCategory];
 		itemSlot3categoryTrendingImage.color = itemCategoryColorsList [slot3itemCategory];
 		if (randomTrend == slot3itemCategory) {
@@ -320,8 +320,8 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			itemSlot4itemImage.color = destroyedItem;
 		}
-		itemSlot4rarityHaloImage.color = rarityColorsList [slot4itemElement];
-		itemSlot4rarityStarImage.color = rarityColorsList [slot4itemElement];
+		itemSlot4rarityHaloImage.color = rarityColorsList [slot4itemRarity];
+		itemSlot4rarityStarImage.color = rarityColorsList [slot4itemRarity];
 		itemSlot4categoryImage.color = itemCategoryColorsList [slot4itemCategory];
 		itemSlot4categoryTrendingImage.color = itemCategoryColorsList [slot4itemCategory];
 		if (randomTrend == slot4itemCategory) {
@@ -386,8 +386,8 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			itemSlot5itemImage.color = destroyedItem;
 		}
-		itemSlot5rarityHaloImage.color = rarityColorsList [slot5itemElement];
-		itemSlot5rarityStarImage.color = rarityColorsList [slot5itemElement];
+		itemSlot5rarityHaloImage.color = rarityColorsList [slot5itemRarity];
+		itemSlot5rarityStarImage.color = rarityColorsList [slot5itemRarity];
 		itemSlot5categoryImage.color = itemCategoryColorsList [slot5itemCategory];
 		itemSlot5categoryTrendingImage.color = itemCategoryColorsList [slot5itemCategory];
 		if (randomTrend == slot5itemCategory) {

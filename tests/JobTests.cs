@@ -262,7 +262,7 @@ public class JobTests
     {
         Play.Launch(Play.Veteran);
         Play.CutVideo();
-        Assert.Equal("1", Play.Taps("call DataManager RequestFloatFromSaves baaaa").Split('\n')[1].Trim());
+        Assert.Equal("1", Play.Taps("call DataManager RequestIntFromSaves baaaa").Split('\n')[1].Trim());
         Assert.Equal("254.3K", Play.Taps("call DataManager grandsAndMillions 254300").Split('\n')[1].Trim());
         Assert.Equal("2.50M", DataManager.grandsAndMillions(2500000));
         Assert.Equal("1M", DataManager.grandsAndMillions(1000000));
