@@ -181,7 +181,7 @@ public partial class GameManager : MonoBehaviour
             spawnedCopies += 1;
 
             //Spawn a child
-            GameObject obj = Instantiate(child.gameObject, collectionElementHolder.transform);
+            Instantiate(child.gameObject, collectionElementHolder.transform);
 
             //Error protection
             if (spawnedCopies > amountOfItems * 98)
@@ -742,7 +742,7 @@ public partial class GameManager : MonoBehaviour
             // The key comes back from the name written by the branch above. A name that fails to
             // parse counts as key 0. An unrecognised type leaves whatever names the cards already
             // carry, either from the last sort or from SpawnCollection.
-            float.TryParse(child.gameObject.name.ToString(), out holdToInvert);
+            float.TryParse(child.gameObject.name, out holdToInvert);
             // Flipping the key turns the largest key into the smallest, so the ascending Sort puts
             // it first. Own keys near 1 (owned) and near 0 (not owned) become near 0 and 1, and owned
             // cards lead.

@@ -75,11 +75,10 @@ public class GooglePlayCrap : MonoBehaviour
 
     public void AddHiscoreToLeaderboard(int scoreToSubmit, string hiscoreString)
     {
-        long myScore = scoreToSubmit;
         // Scores are dropped silently when signed out; nothing is queued for later.
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(myScore, hiscoreString, (bool success) => { });
+            Social.ReportScore(scoreToSubmit, hiscoreString, (bool success) => { });
         }
 
     }

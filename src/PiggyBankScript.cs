@@ -20,7 +20,7 @@ public class PiggyBankScript : MonoBehaviour {
 			piggyBankSr.enabled = false;
 			piggyBankShattered.SetActive(true);
 			// Freezing stops the hidden body from bouncing or sliding after the break.
-			piggyBankRb.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
+			piggyBankRb.constraints = RigidbodyConstraints2D.FreezeAll;
 			SoundManager.instance.PiggyBankBreakSoundFunction();
 			GameManager.instance.ModifyCurrency(20);
 			GameManager.instance.cameraShakeAnimator.SetTrigger("Shake");

@@ -562,7 +562,7 @@ IEnumerator ChangeTextAfterDelay(){
 	// A message of exactly "Destroy" is a placeholder replaced by a sentence naming the current
 	// item and tool. Only items at index 20, 6, 24 and 49 in allItems get a name; any other leaves
 	// the name blank. A destruction method other than 1 or 2 keeps the literal text.
-	if(tutorialMessageText.text.ToString() == "Destroy"){
+	if(tutorialMessageText.text == "Destroy"){
 		string thingToDestroy = string.Empty;
 		int indexOfItemInDatabase = GameManager.instance.allItems.IndexOf(GameManager.instance.currentItem);
 		if(indexOfItemInDatabase == 20){
@@ -643,7 +643,7 @@ public void DropPiggyBank(){
 	// The piggy bank is detached from the rope and unconstrained so physics alone moves it after
 	// the cut.
 	piggyBankRb.transform.parent = null;
-	piggyBankRb.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
+	piggyBankRb.constraints = RigidbodyConstraints2D.None;
 	ropeKnot.SetActive(false);
 	ropeCut.SetActive(true);
 	SoundManager.instance.RopeSnapSoundFunction();
@@ -667,7 +667,7 @@ public void DropPiggyBank(){
 			float force = 0.5f*distance;
 
 
-			piggyBankRb.GetComponent<Rigidbody2D>().AddForce(Vector2.left * force,ForceMode2D.Impulse);
+			piggyBankRb.AddForce(Vector2.left * force,ForceMode2D.Impulse);
 			}
 			else if(ropeSwingingRight.activeInHierarchy){
 
@@ -684,7 +684,7 @@ public void DropPiggyBank(){
 
 			float force = 0.5f*distance;
 
-				piggyBankRb.GetComponent<Rigidbody2D>().AddForce(Vector2.right * force,ForceMode2D.Impulse);
+				piggyBankRb.AddForce(Vector2.right * force,ForceMode2D.Impulse);
 			}
 
 }
