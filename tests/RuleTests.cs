@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, with their branches and edge cases.
+// The rules the game rests on, with their branches and edge cases.
 public class RuleTests
 {
     static string Prefs(string key, string value)

@@ -3,8 +3,8 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// One test a job, played from the start as a player would.
-public class JobTests
+// One test for each thing the game offers, played from the start as a player would.
+public class GameplayTests
 {
     [Fact]
     public void FirstLaunchPlaysTheWholeTutorialThenShowsTheLogin()
